@@ -19,6 +19,7 @@ public class UiManager : GenericSingleton<UiManager>
 	private int distanceCovered;
 	private float batteryCharge;
 	private int curPlayerId;
+	private float[] airplanePrices = { Values.Airplane1Price, Values.Airplane2Price, Values.Airplane3Price, Values.Airplane4Price };
 
 	void Awake()
 	{
@@ -29,8 +30,13 @@ public class UiManager : GenericSingleton<UiManager>
 
 	void Start()
 	{
+		FirstGameRun ();
 		// Adding the default 0 only refreshes every money text from the saved bank balance.
 		FncIncreaseMoneyInBank ();
+		if(SceneManager.GetActiveScene().buildIndex>2)
+		{
+			LevelStart ();
+		}
 	}
 
 	void Update()
@@ -57,7 +63,7 @@ public class UiManager : GenericSingleton<UiManager>
 
 	void CheckForShortkeys()
 	{
-
+		Quitting ();
 	}
 
 	void Quitting()
@@ -401,18 +407,39 @@ public class UiManager : GenericSingleton<UiManager>
 
 	bool IsPlayerAirplaneOwned()
 	{
-		return false;
+		// A vehicle with a price of 0 is owned from the start; the others once bought.
+		return airplanePrices[curPlayerId - 1] == 0 || PlayerPrefs.GetInt("AirPlane" + curPlayerId + "_Owned") == 1;
 	}
 
 
 	public void FncCheckAirplaneOwnership(int airplaneId)
 	{	
-		
+		curPlayerId = airplaneId;
+		for (int i = 0; i < ClsUi.Images.PlayerLock.Length; i++) 
+		{
+			ClsUi.Images.PlayerLock [i].gameObject.SetActive(!IsPlayerAirplaneOwned());
+		}
+		ClsUi.Buttons.BuyPlayer.gameObject.SetActive(!IsPlayerAirplaneOwned());
+		ClsUi.Texts.PlayerPrice.text = airplanePrices[curPlayerId - 1].ToString();
 	}
 
 	void BuyPlayer()
 	{
-		
+		int price = (int)airplanePrices[curPlayerId - 1];
+		if(IsPlayerAirplaneOwned())
+		{
+			return;
+		}
+		if(PlayerPrefs.GetInt ("MoneyInBank") >= price)
+		{
+			FncIncreaseMoneyInBank (-price);
+			PlayerPrefs.SetInt("AirPlane" + curPlayerId + "_Owned", 1);
+			FncCheckAirplaneOwnership (curPlayerId);
+		}
+		else
+		{
+			FncDontHaveEnoughMoney ();
+		}
 	}
 
 	public void FncDontHaveEnoughMoney()
@@ -453,9 +480,11 @@ public class UiManager : GenericSingleton<UiManager>
 	public void FncShowInterstitialAd()
 	{
 		MyDebug.Log ("ShowInterstitialAd()");
+		GenericSingleton<AdsManager>.Instance.FncCallInterstitial();
 	}
 	public void FncShowRewardedAd()
 	{
+		GenericSingleton<AdsManager>.Instance.FncCallRewardedAd();
 	}
 
 	private float timerTest;
