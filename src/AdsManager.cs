@@ -122,7 +122,7 @@ public class AdsManager :  GenericSingleton<AdsManager>
                 ClsHeyzapAds.PublisherId = "YOUR_HEYZAP_PUBLISHER_ID";
             }
 
-            HeyzapAds.Start(ClsHeyzapAds.PublisherId, HeyzapAds.FLAG_NO_OPTIONS);
+            HeyzapCallbackHandlers();
 
             // Video and rewarded ads are only fetched when enabled, and the Heyzap show methods
             // check the same flags.
@@ -231,6 +231,9 @@ public class AdsManager :  GenericSingleton<AdsManager>
     {
         if (listAdNetworks == null)
             listAdNetworks = ListAdNetworks;
+
+        if (listAdNetworks.Contains(EnumAdNetworks.Heyzap))
+            FncShowVideoAd();
     }
 
     /// <summary>
@@ -283,6 +286,9 @@ public class AdsManager :  GenericSingleton<AdsManager>
     {
         if (listAdNetworks == null)
             listAdNetworks = ListAdNetworks;
+
+        if (listAdNetworks.Contains(EnumAdNetworks.Heyzap))
+            FncShowNativeAd();
     }
 
     /// <summary>
@@ -402,6 +408,7 @@ public class AdsManager :  GenericSingleton<AdsManager>
 
     public void FncShowVideoAd()
     {
+        ShowHeyzapVideoAd();
     }
 
     public void FncShowRewardedAd()
@@ -416,6 +423,7 @@ public class AdsManager :  GenericSingleton<AdsManager>
 
     public void FncShowNativeAd()
     {
+        ShowNativeAd();
     }
 
     #region DebugStatus
