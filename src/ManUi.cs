@@ -415,21 +415,22 @@ public class UiManager : GenericSingleton<UiManager>
 	public void FncCheckAirplaneOwnership(int airplaneId)
 	{	
 		curPlayerId = airplaneId;
+		bool isOwned = IsPlayerAirplaneOwned();
 		for (int i = 0; i < ClsUi.Images.PlayerLock.Length; i++) 
 		{
-			ClsUi.Images.PlayerLock [i].gameObject.SetActive(!IsPlayerAirplaneOwned());
+			ClsUi.Images.PlayerLock [i].gameObject.SetActive(!isOwned);
 		}
-		ClsUi.Buttons.BuyPlayer.gameObject.SetActive(!IsPlayerAirplaneOwned());
+		ClsUi.Buttons.BuyPlayer.gameObject.SetActive(!isOwned);
 		ClsUi.Texts.PlayerPrice.text = airplanePrices[curPlayerId - 1].ToString();
 	}
 
 	void BuyPlayer()
 	{
-		int price = (int)airplanePrices[curPlayerId - 1];
 		if(IsPlayerAirplaneOwned())
 		{
 			return;
 		}
+		int price = (int)airplanePrices[curPlayerId - 1];
 		if(PlayerPrefs.GetInt ("MoneyInBank") >= price)
 		{
 			FncIncreaseMoneyInBank (-price);
