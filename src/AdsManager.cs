@@ -88,7 +88,8 @@ public class AdsManager :  GenericSingleton<AdsManager>
         for (int i = 1; i < transform.parent.childCount; ++i)
             Destroy(transform.parent.GetChild(i).gameObject);
 
-        InitializeAdNetworks();
+        if (transform.parent.GetChild(0) == transform)
+            InitializeAdNetworks();
     }
 
     void InitializeAdNetworks()

@@ -36,11 +36,17 @@ public class AdsTests : GameTest
 		Assert.Contains("[heyzap]: initialized", Output);
 		Assert.True(Advertisement.IsReady());
 
-		SceneManager.LoadScene(2);
-		Run("wait 0.1");
+		Run("call SceneFader FncLoadScene 2", "wait 2");
+		Assert.Equal(2, SceneManager.GetActiveScene().buildIndex);
 		Assert.Equal(1, first.transform.parent.childCount);
 		Assert.True(first);
 		Assert.Same(first, Ads);
+		Assert.Equal(1, Count("[heyzap]: initialized"));
+
+		Run("call AdsManager FncDestroyBanner");
+		Ads.FncCallBanner(List(EnumAdNetworks.Heyzap));
+		Run("call AdsManager FncHideBanner", "call AdsManager FncShowBanner");
+		Assert.Equal(2, Count("Heyzap banner shown"));
 	}
 
 	[Fact]
