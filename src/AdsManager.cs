@@ -488,8 +488,7 @@ public class AdsManager :  GenericSingleton<AdsManager>
     {
         // The previous banner is destroyed before a new one replaces the field, so only one Admob
         // banner view is kept.
-        if (bannerView != null)
-            bannerView.Destroy();
+        DestroyAdmobBanner();
 
         // Every new banner starts at the top; FncChangeBannerPosition moves it afterwards.
         bannerView = new BannerView(ClsAdmobAds.Banner, GoogleMobileAds.Api.AdSize.SmartBanner, GoogleMobileAds.Api.AdPosition.Top);
@@ -532,7 +531,12 @@ public class AdsManager :  GenericSingleton<AdsManager>
 
     void DestroyAdmobBanner()
     {
-        bannerView.Destroy();
+        // The view is forgotten with its loaded flag, so it is destroyed once and a new banner
+        // counts as loaded only when it loads.
+        if (bannerView != null)
+            bannerView.Destroy();
+        bannerView = null;
+        isAdmobBannerLoaded = false;
     }
     
     // Admob Interstitial
@@ -663,8 +667,7 @@ public class AdsManager :  GenericSingleton<AdsManager>
         GenericSingleton<UiManager>.Instance.FncChangeUiOffsetBasedOnBannerAd(false);
         isAdmobBannerLoaded = false;
 
-        // The banner view is destroyed on failure; the field still holds it, and the next
-        // RequestAdmobBannerAd replaces it.
+        // The banner view is destroyed on failure; the next RequestAdmobBannerAd makes a new one.
         DestroyAdmobBanner();
     }
 
@@ -836,6 +839,7 @@ public class AdsManager :  GenericSingleton<AdsManager>
     void DestroyHeyzapBannerAd()
     {
         HZBannerAd.Destroy();
+        isHeyzapBannerLoaded = false;
     }
 
     /// <summary>

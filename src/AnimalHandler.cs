@@ -63,9 +63,9 @@ public class AnimalHandler : Me
 		while(isRunning)
 		{
 			yield return Timing.WaitForSeconds(DelayUpdate);
-			// This moves once per DelayUpdate but scales by one frame's deltaTime. Example: 7 ×
-			// 0.016 ≈ 0.11 units every 0.5 s.
-			this.transform.Translate(this.transform.forward * RunSpeed * Time.deltaTime);
+			// Each step covers the DelayUpdate it waited, along the animal's own forward. Example:
+			// 7 × 0.5 = 3.5 units every 0.5 s.
+			this.transform.Translate(Vector3.forward * RunSpeed * DelayUpdate);
 		}
 	}
 

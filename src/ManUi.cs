@@ -334,7 +334,9 @@ public class UiManager : GenericSingleton<UiManager>
 		ClsUi.Sliders.Music.value = PlayerPrefs.GetFloat("SdrMusicVal");
 		ClsUi.Sliders.Sfx.value = PlayerPrefs.GetFloat("SdrSfxVal");
 
-		if(PlayerPrefs.GetInt("ControlType") == 0)
+		// The field follows the saved type shown here, so Apply saves it back unchanged.
+		currentControlType = PlayerPrefs.GetInt("ControlType");
+		if(currentControlType == 0)
 		{
 			ClsUi.Buttons.ControlTypeButton.GetComponent<Image>().sprite = ClsUi.Buttons.ControlTypeButton.spriteState.pressedSprite;
 			ClsUi.Buttons.ControlTypeAccelerometer.GetComponent<Image>().sprite = ClsUi.Buttons.ControlTypeAccelerometer.spriteState.highlightedSprite;

@@ -1,3 +1,4 @@
+using System.Reflection;
 using DalraVex;
 using talrarel.randomPrefabPlacer;
 using UnityEngine;
@@ -23,6 +24,8 @@ public class SceneTests : GameTest
 		Run("wait 1");
 		Assert.Equal(1, Scene);
 
+		// A new app run starts with the flag cleared.
+		typeof(VideoSplashHandler).GetField("isShown", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
 		Host.Start();
 		VideoPlayer video = Find<VideoPlayer>("Splash");
 		Run("wait 1");

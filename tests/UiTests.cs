@@ -54,6 +54,8 @@ public class UiTests : GameTest
 		Assert.Equal(-20, Slider("Sdr_Music"));
 		Assert.Equal(-10, Mixer("SfxVol"));
 		Assert.Equal(Ui.Buttons.ControlTypeButton.colors.pressedColor, Ui.Buttons.ControlTypeAccelerometer.GetComponent<Image>().color);
+		Run("slide Sdr_Music -40", "click Btn_ApplySettings");
+		Assert.Equal(1, PlayerPrefs.GetInt("ControlType"));
 		Run("click Btn_CnBtn");
 		Assert.Equal(Ui.Buttons.ControlTypeButton.colors.pressedColor, Ui.Buttons.ControlTypeButton.GetComponent<Image>().color);
 	}

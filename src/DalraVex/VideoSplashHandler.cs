@@ -58,10 +58,11 @@ namespace DalraVex
 
         void Update()
         {
-            // A tap skips straight to scene 1 without setting isShown, so re-enabling the splash
-            // later would play it again.
+            // A tap skips straight to scene 1 and marks the splash as shown, so the fades below
+            // cannot load again and re-enabling the splash later switches it off.
             if (CanSkipVideo && Input.GetMouseButtonDown(0))
             {
+                isShown = true;
                 videoPlayer.gameObject.SetActive(false);
 
                 if (SceneFader.Instance)
