@@ -39,13 +39,9 @@ public class AnimalHandler : Me
 
 	void RunAfterVehicle()
 	{
-		int wwe = 2;
-		if(wwe==2)
-		{
-			myAnimator.SetInteger("State", 2);
-			isRunning = true;
-			Timing.RunCoroutine(DelayedUpdate());
-		}
+		myAnimator.SetInteger("State", 2);
+		isRunning = true;
+		Timing.RunCoroutine(DelayedUpdate());
 	}
 
 	public void FncReset()
