@@ -56,7 +56,7 @@ public class UiManager : GenericSingleton<UiManager>
 			SaveCurrentSettingsInPrefs();
 
 			PlayerPrefs.SetInt("CurrentPlayerPlane", 1);
-			PlayerPrefs.SetInt("ControlType", 0);
+			PlayerPrefs.SetInt("ControlType", Values.ControlTypeButtons);
 			
 		}
 	}
@@ -187,7 +187,7 @@ public class UiManager : GenericSingleton<UiManager>
 		case "Btn_CnBtn":
 			// The control type is only held here and reaches PlayerPrefs when settings are
 			// applied. 0 is buttons and 1 is accelerometer, matching LevelStart.
-			currentControlType = 0;
+			currentControlType = Values.ControlTypeButtons;
 			ClsUi.Buttons.ControlTypeButton.GetComponent<Image>().sprite = ClsUi.Buttons.ControlTypeButton.spriteState.pressedSprite;
 			ClsUi.Buttons.ControlTypeAccelerometer.GetComponent<Image>().sprite = ClsUi.Buttons.ControlTypeAccelerometer.spriteState.highlightedSprite;
 
@@ -195,7 +195,7 @@ public class UiManager : GenericSingleton<UiManager>
 			ClsUi.Buttons.ControlTypeAccelerometer.GetComponent<Image>().color = ClsUi.Buttons.ControlTypeButton.colors.normalColor;
 			break;
 		case "Btn_CnAccel":
-			currentControlType = 1;
+			currentControlType = Values.ControlTypeAccelerometer;
 			ClsUi.Buttons.ControlTypeButton.GetComponent<Image>().sprite = ClsUi.Buttons.ControlTypeButton.spriteState.highlightedSprite;
 			ClsUi.Buttons.ControlTypeAccelerometer.GetComponent<Image>().sprite = ClsUi.Buttons.ControlTypeAccelerometer.spriteState.pressedSprite;
 
@@ -336,7 +336,7 @@ public class UiManager : GenericSingleton<UiManager>
 
 		// The field follows the saved type shown here, so Apply saves it back unchanged.
 		currentControlType = PlayerPrefs.GetInt("ControlType");
-		if(currentControlType == 0)
+		if(currentControlType == Values.ControlTypeButtons)
 		{
 			ClsUi.Buttons.ControlTypeButton.GetComponent<Image>().sprite = ClsUi.Buttons.ControlTypeButton.spriteState.pressedSprite;
 			ClsUi.Buttons.ControlTypeAccelerometer.GetComponent<Image>().sprite = ClsUi.Buttons.ControlTypeAccelerometer.spriteState.highlightedSprite;
@@ -458,7 +458,7 @@ public class UiManager : GenericSingleton<UiManager>
 		FncCoinsCollected (0);
 		FncDistanceCovered (0);
 		FncBatteryCharge (100);
-		if(PlayerPrefs.GetInt("ControlType") == 0)		//Buttons (default)
+		if(PlayerPrefs.GetInt("ControlType") == Values.ControlTypeButtons)		//Buttons (default)
 		{
 			ClsUi.ControlTypes.Buttons.SetActive(true);
 			ClsUi.ControlTypes.Accelerometer.SetActive(false);
