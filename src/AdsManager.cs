@@ -478,9 +478,7 @@ public class AdsManager :  GenericSingleton<AdsManager>
 
     AdRequest CreateAdRequest()
     {
-        AdRequest adRequest = new AdRequest.Builder().Build();
-
-        return adRequest;
+        return new AdRequest.Builder().Build();
     }
 
     // Admob Banner
@@ -798,11 +796,9 @@ public class AdsManager :  GenericSingleton<AdsManager>
     /// </summary>
     public void HandleRewardBasedVideoRewarded(object sender, Reward args)
     {
-        string type = args.Type;
-        double amount = args.Amount;
         MonoBehaviour.print(
             "HandleRewardBasedVideoRewarded event received for "
-                        + amount.ToString() + " " + type);
+                        + args.Amount.ToString() + " " + args.Type);
     }
 
     public void HandleRewardBasedVideoLeftApplication(object sender, EventArgs args)
@@ -887,15 +883,13 @@ public class AdsManager :  GenericSingleton<AdsManager>
             _adNetworkCallback = _AdNetworkCallback;
         }
 
-        HeyzapAds.NetworkCallbackListener networkListener = _adNetworkCallback;
-
         /*
          * To listen for network callbacks, pass in the HeyzapAds.NetworkCallbackListener object
          * to the Start() method.  Passing 0 as the second parameter results in the default of
          * not showing any test activites.  You can pass in other options to show test Activities or
          * choose not to include mediation.
          */ 
-        HeyzapAds.SetNetworkCallbackListener(networkListener);
+        HeyzapAds.SetNetworkCallbackListener(_adNetworkCallback);
         // Heyzap is started here after the network listener is set, so the listener receives
         // callbacks from the start.
         HeyzapAds.Start(ClsHeyzapAds.PublisherId, HeyzapAds.FLAG_NO_OPTIONS);
